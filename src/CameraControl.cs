@@ -89,7 +89,7 @@ public class CameraControl : MonoBehaviour
             float currentRotationAngle = transform.eulerAngles.y;
             float currentHeight = transform.position.y;
             currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, rotationDampingCourse * Time.deltaTime);
-            currentHeight = Mathf.Lerp(currentHeight, wantedHeight, rotationDampingCourse * Time.deltaTime);
+            currentHeight = Mathf.Lerp(currentHeight, wantedHeight, heightDampingCourse * Time.deltaTime);
             Quaternion currentRotation = Quaternion.Euler(0, currentRotationAngle, 0);
             Vector3 pos = course.position - currentRotation * Vector3.forward * distanceCourse;
             pos.y = currentHeight;

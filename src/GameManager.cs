@@ -166,8 +166,8 @@ public class GameManager : MonoBehaviour {
 				if (holeI == 18) {
 					PlayServices.I.UnlockAchievement (GPGSIds.achievement_semipro);
 					bool completedAll = true;
-					// Pro requires HighestLvl 18 to be stored for keys 1 through 7.
-					for (int i = 1; i < 8; i++) {
+					// Pro requires HighestLvl 18 to be stored for every course, scenes 1 to levelCount - 1.
+					for (int i = 1; i < Application.levelCount; i++) {
 						if (PlayerPrefs.GetInt ("HighestLvl" + i) != 18) {
 							completedAll = false;
 							break;
@@ -208,6 +208,12 @@ public class GameManager : MonoBehaviour {
 			PlayServices.I.Login (shotsUsed, Application.loadedLevel - 1, holeI);
 		}
 	}
+
+    public void NextLevel() {
+        // The hole after this one counted across courses, in the scene of the course that holds it.
+        util.levelToLoad = (courseI - 1) * 18 + holeI + 1;
+        Application.LoadLevel((util.levelToLoad - 1) / 18 + 1);
+    }
 
     public void MoreShots() {
         int i = Mathf.CeilToInt(shots * .33f);
