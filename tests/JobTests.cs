@@ -1,5 +1,4 @@
 using System.Linq;
-using GooglePlayGames;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;

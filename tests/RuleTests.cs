@@ -1,6 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.Advertisements;
 using Xunit;
 
 /// <summary>The rules and branches that the jobs rest on.</summary>
