@@ -81,9 +81,11 @@ namespace UnityEngine
                     body.velocity *= Math.Max(0, 1 - body.drag * dt);
                 }
                 SphereCollider own = body.GetComponent<SphereCollider>();
+                if (own == null)
+                    continue;
                 foreach (SphereCollider other in colliders)
                 {
-                    if (own == null || other.gameObject == body.gameObject || !body.gameObject.activeInHierarchy || !other.gameObject.activeInHierarchy)
+                    if (other.gameObject == body.gameObject || !body.gameObject.activeInHierarchy || !other.gameObject.activeInHierarchy)
                         continue;
                     Vector3 n = body.transform.position - other.transform.position;
                     float reach = own.worldRadius + other.worldRadius;
