@@ -218,15 +218,16 @@ public class GameManager : MonoBehaviour {
     public void MoreShots() {
         int i = Mathf.CeilToInt(shots * .33f);
 
-        watchedAd = true;
-        playing = true;
-        // This replaces the count rather than adding to it, because shotsLeft is already 0 or less
-        // here.
-        shotsLeft = i;
-        ui.shotsLeftText.text = "Shots Left: " + shotsLeft;
-        ui.ingameMenu.SetActive(true);
-        ui.loseMenu.SetActive(false);
-        util.ShowRewardedUnityAd();
+        util.ShowRewardedUnityAd(() => {
+            watchedAd = true;
+            playing = true;
+            // This replaces the count rather than adding to it, because shotsLeft is already 0 or
+            // less here.
+            shotsLeft = i;
+            ui.shotsLeftText.text = "Shots Left: " + shotsLeft;
+            ui.ingameMenu.SetActive(true);
+            ui.loseMenu.SetActive(false);
+        });
     }
 
     public void DoubleCoins() {
@@ -234,12 +235,12 @@ public class GameManager : MonoBehaviour {
         // amount a second time.
         ui.doubleCoinsButton.interactable = false;
 
-        int coins = PlayerPrefs.GetInt("Coins");
-        coins += 10 * coinFactor;
-        PlayerPrefs.SetInt("Coins", coins);
+        util.ShowRewardedUnityAd(() => {
+            int coins = PlayerPrefs.GetInt("Coins");
+            coins += 10 * coinFactor;
+            PlayerPrefs.SetInt("Coins", coins);
 
-        ui.coinsCurrentText.text = "Coins: " + coins;
-
-        util.ShowRewardedUnityAd();
+            ui.coinsCurrentText.text = "Coins: " + coins;
+        });
     }
 }

@@ -28,9 +28,9 @@ public class ObjectPool : MonoBehaviour
       {
          GameObject item = pool[pooledObject.pool].Pop();
          item.SetActive(true);
-         // Reused items keep their last position otherwise; this matches a fresh instance.
-         item.transform.position = Vector3.zero;
-         item.transform.rotation = Quaternion.identity;//use these so that item spawns at the scene origin without any changes to its prefab values
+         // Reused items keep their last position otherwise; a fresh instance takes the prefab's.
+         item.transform.position = g.transform.position;
+         item.transform.rotation = g.transform.rotation;//use these so that item spawns where its prefab sits, as a fresh instance does
          return item;
       }
 

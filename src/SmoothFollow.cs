@@ -79,6 +79,8 @@ public class SmoothFollow : MonoBehaviour
             return;
         }
 
+        distance = d;
+        height = h;
         // Without a previous target, snap straight to the new one instead of sweeping from
         // wherever the camera sits.
         if (target == null)
@@ -87,8 +89,6 @@ public class SmoothFollow : MonoBehaviour
         }
 
         target = targets[i];
-        distance = d;
-        height = h;
     }
 
     public void SetTarget(Transform t, float d, float h)

@@ -32,19 +32,20 @@ public class UIMain : MonoBehaviour // script for the title screen
    {
       // Disabled first so a second tap can't start another ad while this one shows.
       freeMoneyButton.interactable = false;
-      Utility.instance.ShowRewardedUnityAd();
-
-      // The 50 coins are added to the saved "Coins" value, so the store's count is saved before
-      // and reloaded after to keep both in step; 120 coins becomes 170.
-      Store.instance.SaveCoins();
-      PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + 50);
-      Store.instance.LoadCoins();
-
-      // FindObjectOfType skips inactive objects; a hidden store refreshes its text in its own
-      // OnEnable.
-      if (FindObjectOfType<UIStore>() != null)
+      Utility.instance.ShowRewardedUnityAd(() =>
       {
-         FindObjectOfType<UIStore>().SetCoins();
-      }
+         // The 50 coins are added to the saved "Coins" value, so the store's count is saved before
+         // and reloaded after to keep both in step; 120 coins becomes 170.
+         Store.instance.SaveCoins();
+         PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + 50);
+         Store.instance.LoadCoins();
+
+         // FindObjectOfType skips inactive objects; a hidden store refreshes its text in its own
+         // OnEnable.
+         if (FindObjectOfType<UIStore>() != null)
+         {
+            FindObjectOfType<UIStore>().SetCoins();
+         }
+      });
    }
 }

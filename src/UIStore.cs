@@ -41,7 +41,7 @@ public class UIStore : MonoBehaviour
       {
          storeTabs[i].SetActive(false);
       }
-      storeTabs[0].SetActive(true);
+      storeTabs[curStoreTab].SetActive(true);
       // The selected tab button is raised 10 units; other tabs sit at 0.
       storeTabButtons[curStoreTab].GetComponent<RectTransform>().offsetMax = new Vector2(0, 10);
 

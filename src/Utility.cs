@@ -42,11 +42,21 @@ public class Utility : MonoBehaviour
         return Advertisement.IsReady("rewardedVideo");
     }
 
-    public void ShowRewardedUnityAd()
+    /// <summary>
+    /// reward runs only once the player has watched the ad to the end, not when it is skipped.
+    /// </summary>
+    public void ShowRewardedUnityAd(System.Action reward)
     {
         if (IsRewarededUnityAdReady())
         {
-            Advertisement.Show("rewardedVideo");
+            Advertisement.Show("rewardedVideo", new ShowOptions
+            {
+                resultCallback = result =>
+                {
+                    if (result == ShowResult.Finished)
+                        reward();
+                }
+            });
         }
     }
 }

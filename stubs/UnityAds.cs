@@ -10,13 +10,23 @@ namespace UnityEngine.Advertisements
         public static bool ready = true;
         /// <summary>How many ads were shown.</summary>
         public static int shown;
+        /// <summary>How the player leaves the next ad; the host sets it.</summary>
+        public static ShowResult result = ShowResult.Finished;
 
         public static bool IsReady(string placementId) => ready;
 
-        public static void Show(string placementId)
+        public static void Show(string placementId, ShowOptions options)
         {
             shown++;
             Console.WriteLine("[ad] showing " + placementId);
+            options.resultCallback(result);
         }
     }
+
+    public class ShowOptions
+    {
+        public Action<ShowResult> resultCallback;
+    }
+
+    public enum ShowResult { Failed, Skipped, Finished }
 }

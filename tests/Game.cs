@@ -10,7 +10,7 @@ using Xunit;
 
 /// <summary>
 /// Each test starts where a player starts: a fresh engine with the example's scenes, nothing saved,
-/// signed out, an ad ready. It plays through the example's commands.
+/// signed out, an ad ready and watched to the end. It plays through the example's commands.
 /// </summary>
 public abstract class Game
 {
@@ -23,6 +23,7 @@ public abstract class Game
         PlayGamesPlatform.Instance = new PlayGamesPlatform();
         Advertisement.ready = true;
         Advertisement.shown = 0;
+        Advertisement.result = ShowResult.Finished;
         Console.SetOut(printed);
         Scenes.Register();
     }

@@ -114,8 +114,11 @@ public class JobTests : Game
         for (int i = 0; i < 3; i++)
             Shoot("0", "3");
         Assert.Contains("MoreShotsText: Get 2 more Shots", Shoot("0", "3"));
+        Advertisement.result = ShowResult.Skipped;
+        Assert.Contains("buttons: MoreShots\n", Run("click MoreShots"));
+        Advertisement.result = ShowResult.Finished;
         string seen = Run("click MoreShots");
-        Assert.Equal(1, Advertisement.shown);
+        Assert.Equal(2, Advertisement.shown);
         Assert.Contains("ShotsLeft: Shots Left: 2", seen);
         Shoot("0", "3");
         seen = Shoot("0", "3");
@@ -133,6 +136,11 @@ public class JobTests : Game
         Assert.Contains("CoinsCurrent: Coins: 20", seen);
         Assert.Contains("DoubleCoins (disabled)", seen);
         Assert.Equal(1, Advertisement.shown);
+        Advertisement.result = ShowResult.Skipped;
+        Run("load 1 0", "key");
+        Shoot("1");
+        Run("click DoubleCoins");
+        Assert.Equal(30, PlayerPrefs.GetInt("Coins"));
     }
 
     [Fact]
@@ -178,6 +186,9 @@ public class JobTests : Game
         Assert.Contains("FreeMoney (disabled)", Run("load 0"));
         Advertisement.ready = true;
         Assert.Contains("buttons: FreeMoney, Store", Run("wait 0.5"));
+        Advertisement.result = ShowResult.Skipped;
+        Run("click FreeMoney");
+        Assert.Equal(170, PlayerPrefs.GetInt("Coins"));
     }
 
     [Fact]

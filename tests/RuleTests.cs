@@ -135,9 +135,9 @@ public class RuleTests : Game
         follow.SetTarget(1, 4, 2);
         Assert.Null(follow.target);
         follow.SetTarget(0, 4, 2);
-        AssertNear(new Vector3(0, 5, 0), follow.transform.position);
+        AssertNear(new Vector3(0, 2, 6), follow.transform.position);
         flag.position = new Vector3(0, 10, 10);
         Run("wait 0.02");
-        AssertNear(new Vector3(0, 5.28f, 6), follow.transform.position);
+        AssertNear(new Vector3(0, 2.4f, 6), follow.transform.position);
     }
 }
