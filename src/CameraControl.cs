@@ -133,12 +133,11 @@ public class CameraControl : MonoBehaviour
                 // above the ball.
                 transform.position = new Vector3(transform.position.x, ball.position.y + cameraOffset.y, transform.position.z);
                 transform.LookAt(cameraTarget);
-                // Despite the name, this measures from the hole to the ball; within 0.5 units
-                // nothing is faded.
-                float distanceCamToBall = Vector3.Distance(GameManager.instance.hole.transform.position, cameraTarget.position);
+                // Within 0.5 units of the hole nothing is faded.
+                float distanceHoleToBall = Vector3.Distance(GameManager.instance.hole.transform.position, cameraTarget.position);
 
 
-                if ((transparentMaterial != null) && (distanceCamToBall > 0.5f))
+                if ((transparentMaterial != null) && (distanceHoleToBall > 0.5f))
                 {
                     RaycastHit[] hits;
                     // Casts only as far as the camera-to-ball distance, so only objects between
