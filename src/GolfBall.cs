@@ -240,9 +240,7 @@ public class GolfBall : MonoBehaviour
         game.Shot();
         // The shot follows the camera's swipe yaw and stays flat, since the pivot only ever turns
         // about Y.
-        Vector3 dir = cam.cameraTarget.forward;
-        Vector3 force = dir * this.force;
-        m_rigidbody.velocity = force;
+        m_rigidbody.velocity = cam.cameraTarget.forward * force;
 
         rolling = true;
         forceMeter = false;
