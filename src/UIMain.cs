@@ -15,16 +15,16 @@ public class UIMain : MonoBehaviour // script for the title screen
       Time.timeScale = 1; // prevent game from freezing when returning from an ad
 
       //disable the button if no rewarded ads are ready
-      freeMoneyButton.interactable = Utility.instance.IsRewarededUnityAdReady();
+      freeMoneyButton.interactable = Utility.instance.IsRewardedUnityAdReady();
 
       yield return new WaitForSeconds(.5f);
       //check again after a short delay whether rewarded ads are ready
-      freeMoneyButton.interactable = Utility.instance.IsRewarededUnityAdReady();
+      freeMoneyButton.interactable = Utility.instance.IsRewardedUnityAdReady();
    }
 
    void OnEnable()
    {
-      freeMoneyButton.interactable = Utility.instance.IsRewarededUnityAdReady(); // check for rewarded ads when you return to the mains screen
+      freeMoneyButton.interactable = Utility.instance.IsRewardedUnityAdReady(); // check for rewarded ads when you return to the mains screen
    }
 
 

@@ -37,7 +37,7 @@ public class Utility : MonoBehaviour
         DontDestroyOnLoad(gameObject);
     }
 
-    public bool IsRewarededUnityAdReady()
+    public bool IsRewardedUnityAdReady()
     {
         return Advertisement.IsReady("rewardedVideo");
     }
@@ -47,7 +47,7 @@ public class Utility : MonoBehaviour
     /// </summary>
     public void ShowRewardedUnityAd(System.Action reward)
     {
-        if (IsRewarededUnityAdReady())
+        if (IsRewardedUnityAdReady())
         {
             Advertisement.Show("rewardedVideo", new ShowOptions
             {
