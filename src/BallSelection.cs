@@ -21,13 +21,13 @@ public class BallSelection : MonoBehaviour {
         store = Store.instance;
         store.Initialize();
 
-        bool b = false;
+        bool anyUnlocked = false;
         for (int i = 0; i < balls.Length; i++) {
-            b = b || !store.balls[i].locked;
+            anyUnlocked = anyUnlocked || !store.balls[i].locked;
         }
 
         // With nothing unlocked, the default ball is picked at once, which also hides this menu.
-        if (!b)
+        if (!anyUnlocked)
             SelectDefaultBall();
         else
             PlayServices.I.UnlockAchievement(GPGSIds.achievement_collector);
